@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class EnemyBoss4 : EnemyBoss {
+    protected override void startAutoFire(){
+        SoundManager.instance.playWeaponFire();
+        // Four fireWeapon2 shots at random delays within 0.5 s.
+        for(int i=0; i < 4; i++){
+            Invoke("fire",Random.Range(0f,0.5f));
+        }
+    }
+
+    private void fire(){
+        float randPosY = Random.Range(transform.position.y-1f,transform.position.y+1f);
+        EnemyWeaponManager.instance.fireWeapon2(new Vector3(transform.position.x,randPosY,transform.position.z));
+    }
+}

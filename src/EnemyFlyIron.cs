@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// Uses EnemyFly unchanged.
+/// </summary>
+public class EnemyFlyIron : EnemyFly {
+
+
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Uses EnemyWeapon unchanged.
+/// </summary>
+public class EnemyWeapon3 : EnemyWeapon {
+
+}
