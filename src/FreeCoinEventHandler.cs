@@ -118,6 +118,9 @@ public class FreeCoinEventHandler : MonoBehaviour {
 		txtCoin.text = totalCoin.ToString("### ### ###");
 		// Only disables buttons and never re-enables them, so a claimed reward stays locked for
 		// the life of the scene.
+		if (isRated == 1) {
+			rateBtn.interactable = false;
+		}
 		if (isShared == 1) {
 			shareBtn.interactable = false;
 		}

@@ -37,6 +37,7 @@ public class GameManager : MonoBehaviour {
 		else if (instance != this)         
 			Destroy (gameObject);   
 		
+		initGame ();
 		initHero ();
 	}
 
