@@ -62,13 +62,13 @@ public static class Scenes {
         weapons.weaponDragonGoldenPower = 30;
         weapons.weaponMonkeyRecall = HeroWeapon<WeaponMonkeyRecall>("MonkeyRecall", "weapon_monkeyrecall");
         weapons.weaponMonkeyRecallPower = 30;
-        weapons.weaponFinalFlashBomp = HeroWeapon<FinalFlashBomp>("FinalFlashBomp", "weapon_finalflash");
+        weapons.weaponFinalFlashBomp = HeroWeapon<FinalFlashBomp>("FinalFlashBomp", "weapon_finalflash", 0.02f);
         weapons.weaponFinalFlashPower = 60;
-        weapons.weaponGogetaKameha = HeroWeapon<Weapon>("GogetaKameha", "weapon_gogetakameha");
+        weapons.weaponGogetaKameha = HeroWeapon<Weapon>("GogetaKameha", "weapon_gogetakameha", 0.02f);
         weapons.weaponGogetaKamehaPower = 80;
-        weapons.weaponGohanKameha = HeroWeapon<Weapon>("GohanKameha", "weapon_gohankameha");
+        weapons.weaponGohanKameha = HeroWeapon<Weapon>("GohanKameha", "weapon_gohankameha", 0.02f);
         weapons.weaponGohanKamehaPower = 70;
-        weapons.weaponTrunkSword = HeroWeapon<Weapon>("TrunkSword", "weapon_sword");
+        weapons.weaponTrunkSword = HeroWeapon<Weapon>("TrunkSword", "weapon_sword", 0.02f);
         weapons.weaponTrunkSwordPower = 40;
         weapons.weaponCyberSword = HeroWeapon<Weapon>("CyberSword", "weapon_cybersword");
         weapons.weaponCyberSwordPower = 40;
@@ -76,7 +76,7 @@ public static class Scenes {
         weapons.weaponConSwordPower = 10;
         weapons.weaponBrolyKiBlast = HeroWeapon<Weapon>("BrolyKiBlast", "weapon_brolykiblast");
         weapons.weaponBrolyKiBlastPower = 20;
-        weapons.weaponBigKi = HeroWeapon<Weapon>("BigKi", "weapon_bigki");
+        weapons.weaponBigKi = HeroWeapon<Weapon>("BigKi", "weapon_bigki", 0.02f);
         weapons.weaponBigKiPower = 50;
         weapons.weaponCyberBigKi = HeroWeapon<Weapon>("CyberBigKi", "weapon_cyberbigki");
         weapons.weaponCyberBigKiPower = 50;
@@ -202,9 +202,10 @@ public static class Scenes {
         return Engine.MakePrefab(go);
     }
 
-    static GameObject HeroWeapon<T>(string name, string tag) where T : Weapon, new() {
+    /// <summary>Timed weapons (swords, big ki, beams) move slowly, the others at 0.2 a frame.</summary>
+    static GameObject HeroWeapon<T>(string name, string tag, float speed = 0.2f) where T : Weapon, new() {
         GameObject go = Prefab(name, tag);
-        go.AddComponent<T>().moveSpeed = new Vector3(0.2f, 0f, 0f);
+        go.AddComponent<T>().moveSpeed = new Vector3(speed, 0f, 0f);
         return go;
     }
 
