@@ -86,13 +86,13 @@ namespace UnityEngine {
 
         static IEnumerable<MonoBehaviour> Live(GameObject[] objs) {
             foreach (GameObject go in objs)
-                foreach (MonoBehaviour b in go.components.OfType<MonoBehaviour>().ToArray())
+                foreach (MonoBehaviour b in go.behaviours)
                     if (go.active && !go.destroyed && b.awoken)
                         yield return b;
         }
 
         internal static void Wake(GameObject go) {
-            foreach (MonoBehaviour b in go.components.OfType<MonoBehaviour>().ToArray())
+            foreach (MonoBehaviour b in go.behaviours)
                 if (go.inScene && go.active && !go.destroyed && !b.awoken) {
                     b.awoken = true;
                     Send(b, "Awake");
@@ -140,7 +140,7 @@ namespace UnityEngine {
         }
 
         static void Trigger(Collider2D self, Collider2D other) {
-            foreach (MonoBehaviour b in self.gameObject.components.OfType<MonoBehaviour>().ToArray())
+            foreach (MonoBehaviour b in self.gameObject.behaviours)
                 if (self.gameObject.active)
                     Send(b, "OnTriggerEnter2D", other);
         }

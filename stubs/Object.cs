@@ -63,6 +63,9 @@ namespace UnityEngine {
 
         public Renderer renderer => GetComponent<Renderer>();
 
+        /// <summary>A copy, so that a behaviour called in turn may add or remove components.</summary>
+        internal MonoBehaviour[] behaviours => components.OfType<MonoBehaviour>().ToArray();
+
         /// <summary>Awake runs when an object of the scene is first activated.</summary>
         public void SetActive(bool value) {
             active = value;
@@ -84,7 +87,7 @@ namespace UnityEngine {
 
         public void SendMessage(string methodName, object value = null) {
             bool received = false;
-            foreach (MonoBehaviour b in components.OfType<MonoBehaviour>().ToArray())
+            foreach (MonoBehaviour b in behaviours)
                 received |= Engine.Send(b, methodName, value);
             if (!received)
                 Console.WriteLine("SendMessage " + methodName + " has no receiver!");
