@@ -34,7 +34,7 @@ public static class Scenes {
             heroes[i].AddComponent<Animator>();
         }
         GameObject bean = Prefab("MagicBean", "Untagged");
-        bean.SetActive(false);
+        bean.transform.position = new Vector3(20f, 0f, 0f);
 
         GameManager game = Add<GameManager>("GameManager");
         game.HeroPrefabs = heroes;

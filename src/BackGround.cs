@@ -16,7 +16,7 @@ public class BackGround : MonoBehaviour {
 	/// Shows one background, picked at random, and hides the others.
 	/// </summary>
 	public void changeBackground(){
-		int index = (int)Random.Range(0f, backgrounds.Length);
+		int index = Random.Range(0, backgrounds.Length);
 		for (int i = 0; i < backgrounds.Length; i++) {
 			backgrounds[i].SetActive(i == index);
 		}

@@ -46,9 +46,8 @@ public class EnemyBoss : MonoBehaviour {
     }
 
     private void startAutoFly(){
-        // Range(0f,3f) truncated to int gives lane 0, 1 or 2. Range with float arguments excludes
-        // the upper bound.
-        int line = (int)Random.Range(0f,3f);
+        // Range with int arguments excludes the upper bound, so the lane is 0, 1 or 2.
+        int line = Random.Range(0,3);
         float posX = Random.Range(Config.vBottomRight.x-3f,Config.vBottomRight.x);
         float posY = Config.heroLinesY[line];
         targetPos = new Vector3(posX,posY,transform.position.z);

@@ -22,14 +22,14 @@ public class EnemyFire : MonoBehaviour {
     }
 
     /// <summary>
-    /// Deactivating first and then calling CancelInvoke clears the fly and fire timers. The Invoke
-    /// call after that schedules the revival.
+    /// CancelInvoke clears the fly and fire timers. The Invoke call after it schedules the revival,
+    /// before the object is deactivated, as a delayed call asked for while inactive never runs.
     /// </summary>
     public virtual void dieEnemy(){
-        gameObject.SetActive(false);
         CancelInvoke();
         resetLife();
         Invoke("startEnemyAgain",10f);
+        gameObject.SetActive(false);
     }
 
     public void startEnemyAgain(){
@@ -49,7 +49,7 @@ public class EnemyFire : MonoBehaviour {
     }
 
     private void startAutoFly(){
-        int line = (int)Random.Range(0f,3f);
+        int line = Random.Range(0,3);
         // The target x stays between 3 and the right screen edge, so the gunner holds the right
         // side.
         float posX = Random.Range(3f,Config.vBottomRight.x);

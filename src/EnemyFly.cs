@@ -38,9 +38,9 @@ public class EnemyFly : MonoBehaviour {
         moveSpeed = new Vector3(Random.Range(Config.enemyMinSpeed+Config.enemySpeedExtra/2f,Config.enemyMaxSpeed+Config.enemySpeedExtra) * Config.platformRate,0f,0f);
 
         // Gap is 1 to 7, so the spawn x is 20 to 140 in steps of 20.
-        int gap = (int)Random.Range(1f,8f);
+        int gap = Random.Range(1,8);
         startPositionX = gap * distance;
-        line = (int)Random.Range(0f,3f);
+        line = Random.Range(0,3);
         transform.position = new Vector3(startPositionX,Config.heroLinesY[line],transform.position.z);
     }
 

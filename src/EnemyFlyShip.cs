@@ -7,9 +7,9 @@ public class EnemyFlyShip : EnemyFly {
     public override void randomPosition(){
         moveSpeed = new Vector3(Random.Range(Config.enemyMinSpeed+Config.enemySpeedExtra/4f,Config.enemyMaxSpeed+Config.enemySpeedExtra/2f) * Config.platformRate,0f,0f);
 
-        int gap = (int)Random.Range(1f,8f);
+        int gap = Random.Range(1,8);
         startPositionX = gap * distance;
-        line = (int)Random.Range(0f,3f);
+        line = Random.Range(0,3);
         transform.position = new Vector3(startPositionX,Config.heroLinesY[line],transform.position.z);
     }
 

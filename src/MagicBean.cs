@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Senzu bean. The prefab is inactive: a copy appears once, when its time comes, and refills the
-/// hero's life when touched.
+/// Senzu bean. The prefab waits off screen: a copy appears once, when its time comes, and refills
+/// the hero's life when touched.
 /// </summary>
 public class MagicBean : MonoBehaviour {
 	private float startX;
@@ -24,7 +24,7 @@ public class MagicBean : MonoBehaviour {
 	}
 
 	private void showBean(){
-		int line = (int)Random.Range(0f,3f);
+		int line = Random.Range(0,3);
 		GameHelper.showObject(gameObject, new Vector3(Random.Range(startX, endX), Config.heroLinesY[line], transform.position.z));
 	}
 

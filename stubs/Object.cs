@@ -130,12 +130,15 @@ namespace UnityEngine {
             return b;
         }
 
-        /// <summary>Calls the named method after seconds of game time, even while inactive.</summary>
+        /// <summary>Calls the named method after seconds of game time. As in Unity, a call asked for
+        /// while the object is inactive is dropped; one asked for before still runs.</summary>
         public void Invoke(string methodName, float time) {
             InvokeRepeating(methodName, time, 0f);
         }
 
         public void InvokeRepeating(string methodName, float time, float repeatRate) {
+            if (!gameObject.active)
+                return;
             Engine.calls.Add(new Engine.Call { target = this, method = methodName, time = Engine.now + time, repeat = repeatRate });
         }
 

@@ -35,8 +35,11 @@ namespace UnityEngine {
     public static class Random {
         static readonly System.Random random = new System.Random();
 
-        /// <summary>From min up to, not including, max.</summary>
+        /// <summary>From min to max; rounding can give max itself, as Unity may.</summary>
         public static float Range(float min, float max) => min + (float)random.NextDouble() * (max - min);
+
+        /// <summary>From min up to, not including, max.</summary>
+        public static int Range(int min, int max) => random.Next(min, max);
     }
 
     public static class Time {

@@ -351,10 +351,9 @@ public class MatchTests : GameTest {
         GameObject hero = Find("Hero0(Clone)");
         hero.transform.position = new Vector3(-5f, 0f, 0f);
         Engine.Run(9.9f);
-        Assert.Null(Find("MagicBean(Clone)"));
+        Assert.DoesNotContain(Engine.scene, g => g.name == "MagicBean(Clone)" && g.transform.position.x < 20f);
         Engine.Run(10.2f);
-        Assert.Single(Engine.scene, g => g.activeSelf && g.name == "MagicBean(Clone)");
-        GameObject bean = Find("MagicBean(Clone)");
+        GameObject bean = Assert.Single(Engine.scene, g => g.name == "MagicBean(Clone)" && g.transform.position.x < 20f);
         Assert.InRange(bean.transform.position.x, 0f, 3f);
         PowerManager.instance.decreaseLife(30);
         hero.transform.position = bean.transform.position;
