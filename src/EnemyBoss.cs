@@ -86,7 +86,7 @@ public class EnemyBoss : MonoBehaviour {
                 currentLife -= power;
                 GameHelper.pushEnemyBack(this.gameObject);
                 // Boss life bar fraction, for example 70 of 100 gives 0.7.
-                PowerManager.instance.setBossLife((float)currentLife/(float)life);
+                PowerManager.instance.setBossLife((float)currentLife/life);
             }
 
         }

@@ -56,11 +56,11 @@ public class GameManager : MonoBehaviour {
 		// This first copy is not configured, so three beans exist in all, and only two get timing
 		// settings.
 		Instantiate (zensuBean);
-		MagicBean mb = Instantiate(zensuBean) as MagicBean;
+		MagicBean mb = Instantiate(zensuBean);
 		mb.setRandomStartEnd (0f, 3f);
 		mb.setTimeStartEnd(10f, 20f);
 
-		MagicBean mb2 = Instantiate(zensuBean) as MagicBean;
+		MagicBean mb2 = Instantiate(zensuBean);
 		mb2.setRandomStartEnd (5f, 8f);
 		mb2.setTimeStartEnd(25f, 40f);
 	}
@@ -75,7 +75,7 @@ public class GameManager : MonoBehaviour {
 
 	void initHero(){
 		heroIndex  = Config.getCharacterIndex ();
-		hero = Instantiate(HeroPrefabs [heroIndex]) as GameObject;
+		hero = Instantiate(HeroPrefabs [heroIndex]);
 	}
 
 	/// <summary>

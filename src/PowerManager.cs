@@ -68,6 +68,6 @@ public class PowerManager : MonoBehaviour {
 	}
 
 	private void updateLifeBar(){
-		lifeBar.transform.localScale = new Vector3((float)life/(float)maxLife, 1f, 1f);
+		lifeBar.transform.localScale = new Vector3((float)life/maxLife, 1f, 1f);
 	}
 }

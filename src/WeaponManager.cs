@@ -148,7 +148,7 @@ public class WeaponManager : MonoBehaviour {
 			Hero.instance.showPowerUpEffect();
 			SoundManager.instance.playDragonRecall();
 
-			GameObject bee = Instantiate(weaponTrunkSword, pos, Quaternion.identity) as GameObject;
+			GameObject bee = Instantiate(weaponTrunkSword, pos, Quaternion.identity);
 			// This instance removes itself 2.5 s after spawning.
 			Destroy(bee, 2.5f);
 		}
@@ -231,7 +231,7 @@ public class WeaponManager : MonoBehaviour {
 			Hero.instance.showPowerUpEffect();
 			SoundManager.instance.playDragonRecall();
 
-			GameObject bee = Instantiate(weaponBigKi, pos, Quaternion.identity) as GameObject;
+			GameObject bee = Instantiate(weaponBigKi, pos, Quaternion.identity);
 			Destroy(bee, 6f);
 		}
 	}
@@ -336,7 +336,7 @@ public class WeaponManager : MonoBehaviour {
 		Hero.instance.showPowerUpEffect();
 		SoundManager.instance.playDragonRecall();
 
-		GameObject bee = Instantiate(weaponFinalFlashBomp, pos, Quaternion.identity) as GameObject;
+		GameObject bee = Instantiate(weaponFinalFlashBomp, pos, Quaternion.identity);
 		Destroy(bee, 2.5f);
 	}
 
@@ -348,7 +348,7 @@ public class WeaponManager : MonoBehaviour {
 			Hero.instance.showPowerUpEffect();
 			SoundManager.instance.playDragonRecall();
 
-			GameObject bee = Instantiate(weaponGogetaKameha, pos, Quaternion.identity) as GameObject;
+			GameObject bee = Instantiate(weaponGogetaKameha, pos, Quaternion.identity);
 			Destroy(bee, 3.5f);
 		}
 	}
@@ -360,7 +360,7 @@ public class WeaponManager : MonoBehaviour {
 			Hero.instance.showPowerUpEffect();
 			SoundManager.instance.playDragonRecall();
 
-			GameObject bee = Instantiate(weaponGohanKameha, pos, Quaternion.identity) as GameObject;
+			GameObject bee = Instantiate(weaponGohanKameha, pos, Quaternion.identity);
 			Destroy(bee, 3.5f);
 		}
 	}
