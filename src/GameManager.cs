@@ -267,8 +267,7 @@ public class GameManager : MonoBehaviour {
 	}
 
 	private Vector3 _getWorldVector3(int x, int y){
-		Vector3 worldPosition = Camera.main.ViewportToWorldPoint (new Vector3 (x, y, Camera.main.nearClipPlane));
-		return worldPosition;
+		return Camera.main.ViewportToWorldPoint (new Vector3 (x, y, Camera.main.nearClipPlane));
 	}
 	
 }

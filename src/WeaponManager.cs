@@ -148,9 +148,9 @@ public class WeaponManager : MonoBehaviour {
 			Hero.instance.showPowerUpEffect();
 			SoundManager.instance.playDragonRecall();
 
-			GameObject bee = Instantiate(weaponTrunkSword, pos, Quaternion.identity);
+			GameObject weapon = Instantiate(weaponTrunkSword, pos, Quaternion.identity);
 			// This instance removes itself 2.5 s after spawning.
-			Destroy(bee, 2.5f);
+			Destroy(weapon, 2.5f);
 		}
 	}
 
@@ -158,7 +158,7 @@ public class WeaponManager : MonoBehaviour {
 	{
 		if(Hero.instance != null)
 		{
-			GameObject bee = Instantiate(weaponCyberSword, Hero.instance.transform.position, Quaternion.identity);
+			Instantiate(weaponCyberSword, Hero.instance.transform.position, Quaternion.identity);
 		}
 	}
 		public void fireContinuousSword()
@@ -186,7 +186,7 @@ public class WeaponManager : MonoBehaviour {
 			float randomY = UnityEngine.Random.Range(hero.transform.position.y-1f, hero.transform.position.y+1f);
 			Vector3 randomPosition = new Vector3(randomX, randomY, -2f);
 
-			GameObject bee = Instantiate(weaponConSword, randomPosition, Quaternion.identity);
+			Instantiate(weaponConSword, randomPosition, Quaternion.identity);
 
 			SoundManager.instance.playWeaponFire();
 		}
@@ -219,7 +219,7 @@ public class WeaponManager : MonoBehaviour {
 	{
 		if(Hero.instance != null)
 		{
-			GameObject bee = Instantiate(weaponCyberBigKi, Hero.instance.transform.position, Quaternion.identity);
+			Instantiate(weaponCyberBigKi, Hero.instance.transform.position, Quaternion.identity);
 		}
 	}
 
@@ -231,8 +231,8 @@ public class WeaponManager : MonoBehaviour {
 			Hero.instance.showPowerUpEffect();
 			SoundManager.instance.playDragonRecall();
 
-			GameObject bee = Instantiate(weaponBigKi, pos, Quaternion.identity);
-			Destroy(bee, 6f);
+			GameObject weapon = Instantiate(weaponBigKi, pos, Quaternion.identity);
+			Destroy(weapon, 6f);
 		}
 	}
 
@@ -240,8 +240,8 @@ public class WeaponManager : MonoBehaviour {
 	{
 		if(hero != null)
 		{
-			Vector3 myVector = new Vector3(hero.transform.position.x + 0.2f, hero.transform.position.y, -1);
-			GameObject blast = Instantiate(weaponBrolyKiBlast, myVector, Quaternion.identity);
+			Vector3 spawnPos = new Vector3(hero.transform.position.x + 0.2f, hero.transform.position.y, -1);
+			Instantiate(weaponBrolyKiBlast, spawnPos, Quaternion.identity);
 		}
 	}
 	
@@ -266,7 +266,7 @@ public class WeaponManager : MonoBehaviour {
 			float randomY = UnityEngine.Random.Range(hero.transform.position.y-1f, hero.transform.position.y+1f);
 			Vector3 randomPosition = new Vector3(randomX, randomY, -2f);
 			
-			GameObject bee = Instantiate(weaponConBigKi, randomPosition, Quaternion.identity);
+			Instantiate(weaponConBigKi, randomPosition, Quaternion.identity);
 			
 			SoundManager.instance.playWeaponFire();
 		}
@@ -336,8 +336,8 @@ public class WeaponManager : MonoBehaviour {
 		Hero.instance.showPowerUpEffect();
 		SoundManager.instance.playDragonRecall();
 
-		GameObject bee = Instantiate(weaponFinalFlashBomp, pos, Quaternion.identity);
-		Destroy(bee, 2.5f);
+		GameObject weapon = Instantiate(weaponFinalFlashBomp, pos, Quaternion.identity);
+		Destroy(weapon, 2.5f);
 	}
 
 	public void fireGogetaKameha()
@@ -348,8 +348,8 @@ public class WeaponManager : MonoBehaviour {
 			Hero.instance.showPowerUpEffect();
 			SoundManager.instance.playDragonRecall();
 
-			GameObject bee = Instantiate(weaponGogetaKameha, pos, Quaternion.identity);
-			Destroy(bee, 3.5f);
+			GameObject weapon = Instantiate(weaponGogetaKameha, pos, Quaternion.identity);
+			Destroy(weapon, 3.5f);
 		}
 	}
 	public void fireGohanKameha()
@@ -360,21 +360,21 @@ public class WeaponManager : MonoBehaviour {
 			Hero.instance.showPowerUpEffect();
 			SoundManager.instance.playDragonRecall();
 
-			GameObject bee = Instantiate(weaponGohanKameha, pos, Quaternion.identity);
-			Destroy(bee, 3.5f);
+			GameObject weapon = Instantiate(weaponGohanKameha, pos, Quaternion.identity);
+			Destroy(weapon, 3.5f);
 		}
 	}
 
 	public void fireDragonRecall()
 	{
-		GameObject bee = Instantiate(weaponDragonRecall, Hero.instance.transform.position, Quaternion.identity);
+		Instantiate(weaponDragonRecall, Hero.instance.transform.position, Quaternion.identity);
 	}
 
 	public void fireDragonGolden()
 	{
 		if(Hero.instance != null)
 		{
-			GameObject bee = Instantiate(weaponDragonGolden, Hero.instance.transform.position, Quaternion.identity);
+			Instantiate(weaponDragonGolden, Hero.instance.transform.position, Quaternion.identity);
 		}
 	}
 
@@ -383,15 +383,15 @@ public class WeaponManager : MonoBehaviour {
 		Vector3 pos = Hero.instance.transform.position;
 		// Spawns 2 units behind the hero. WeaponMonkeyRecall then moves it and removes it past the
 		// right edge.
-		Vector3 speedVector = new Vector3(pos.x-2.0f, pos.y, pos.z);
-		GameObject bee = Instantiate(weaponMonkeyRecall, speedVector, Quaternion.identity);
+		Vector3 spawnPos = new Vector3(pos.x-2.0f, pos.y, pos.z);
+		Instantiate(weaponMonkeyRecall, spawnPos, Quaternion.identity);
 	}
 
 
 	public void fireKiBlast()
 	{
-		Vector3 myVector = new Vector3(hero.transform.position.x + 0.2f, hero.transform.position.y, -1);
-		GameObject blast = Instantiate(weaponKiBlast, myVector, Quaternion.identity);
+		Vector3 spawnPos = new Vector3(hero.transform.position.x + 0.2f, hero.transform.position.y, -1);
+		Instantiate(weaponKiBlast, spawnPos, Quaternion.identity);
 	}
 
 	/// <summary>
@@ -464,7 +464,7 @@ public class WeaponManager : MonoBehaviour {
 		float randomY = UnityEngine.Random.Range(hero.transform.position.y-1f, hero.transform.position.y+1f);
 		Vector3 randomPosition = new Vector3(randomX, randomY, -2f);
 
-		GameObject bee = Instantiate(weaponConKameha, randomPosition, Quaternion.identity);
+		Instantiate(weaponConKameha, randomPosition, Quaternion.identity);
 
 		SoundManager.instance.playWeaponFire();
 	}
