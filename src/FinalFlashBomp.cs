@@ -7,7 +7,7 @@ public class FinalFlashBomp : Weapon {
 	void Update () {
 		if(Config.isPlayingGame())
 		{
-			//Calcualte Object move speed
+			//Calculate Object move speed
 			transform.position += moveSpeed * Config.platformRate;
 		}
 	}

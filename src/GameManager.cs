@@ -253,7 +253,7 @@ public class GameManager : MonoBehaviour {
 	}
 
 	public void transformToNormal(){
-		//do not play transition effect if current forn is normal
+		//do not play transition effect if current form is normal
 		if(currentSuperSaiyanLevel != 0){
 			hero.GetComponent<Animator>().SetTrigger("hero_to_normal");
 		}

@@ -7,7 +7,7 @@ public class WeaponMonkeyRecall : Weapon {
 	void Update () {
 		if(Config.isPlayingGame())
 		{
-			//Calcualte Object move speed
+			//Calculate Object move speed
 			transform.position += moveSpeed * Config.platformRate;
 
 			// Removed once 5 units past the right screen edge.
