@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>The jobs of the Main scene (shared/JOBS.md 1 to 14) and the rules they rest on.</summary>
+/// <summary>A match in the Main scene and the rules it rests on.</summary>
 public class MatchTests : GameTest {
     static float LifeBar => Find("lifeBar").transform.localScale.x;
     static string Level => Get<Text>("levelUItxt").text;

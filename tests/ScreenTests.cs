@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Saved settings and the FreeCoin, Help and Market screens (shared/JOBS.md 15 to 18).</summary>
+/// <summary>Saved settings and the FreeCoin, Help and Market screens.</summary>
 public class ScreenTests : GameTest {
     static int Coins => PlayerPrefs.GetInt("total_coin");
 
